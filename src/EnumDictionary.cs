@@ -95,6 +95,12 @@ namespace TorlaNex.Utilities
             return true;
         }
 
+        public bool ContainsKey(T1 key)
+        {
+            var value = storageValues[GetKey(key)];
+            return valueComparer != null ? !valueComparer(value, default(T2)) : !EqualityComparer<T2>.Default.Equals(value, default(T2));
+        }
+
 
         public void Add(KeyValuePair<T1, T2> item)
         {
