@@ -177,10 +177,10 @@ namespace TorlaNex.Utilities.NetMessage {
         /// <param name="bytes">Array</param>
         /// <param name="index">Index</param>
         public static void Include(string value, byte[] bytes, ref int index) {
-            Include((ushort)(value == null ? 0 : value.Length), bytes, ref index);
-            if (value == null) return;
-            System.Buffer.BlockCopy(Converter.Encoder.GetBytes(value), 0, bytes, index, value.Length);
-            index += value.Length;
+            byte[] encoded = Converter.Encoder.GetBytes(value ?? string.Empty);
+            Include((ushort)encoded.Length, bytes, ref index);
+            System.Buffer.BlockCopy(encoded, 0, bytes, index, encoded.Length);
+            index += encoded.Length;
         }
         #endregion
 

@@ -39,6 +39,7 @@ namespace TorlaNex.Utilities.NetMessage
         /// <param name="bytes">Current bytearr buffer</param>
         /// <param name="index">Current index referral</param>
         public void Empty(ByteArr bytes, ref int index) {
+            PreEmpty();
             for (int i = 0; i < Collection.Count; i++) Collection[i].Empty(bytes, ref index);
         }
 

@@ -23,9 +23,9 @@ namespace TorlaNex.Utilities.Tests
             Converter.Include(10000000000000000000ul, bytes, ref index);
             Assert.Equal(41, index);
             Converter.Include(guid, bytes, ref index);
-            Converter.Include("abc", bytes, ref index);
+            Converter.Include("h\u00e9llo", bytes, ref index);
             Converter.Include((string)null, bytes, ref index);
-            Assert.Equal(64, index);
+            Assert.Equal(67, index);
 
             int read = 0;
             Assert.Equal(7, Converter.ToByte(bytes, ref read));
@@ -38,9 +38,9 @@ namespace TorlaNex.Utilities.Tests
             Assert.Equal(-5000000000L, Converter.ToInt64(bytes, ref read));
             Assert.Equal(10000000000000000000ul, Converter.ToUInt64(bytes, ref read));
             Assert.Equal(guid, Converter.ToGUID(bytes, ref read));
-            Assert.Equal("abc", Converter.GetString(bytes, ref read));
+            Assert.Equal("h\u00e9llo", Converter.GetString(bytes, ref read));
             Assert.Equal(string.Empty, Converter.GetString(bytes, ref read));
-            Assert.Equal(64, read);
+            Assert.Equal(67, read);
         }
     }
 }

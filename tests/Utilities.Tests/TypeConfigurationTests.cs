@@ -23,6 +23,11 @@ namespace TorlaNex.Utilities.Tests
             {
                 fills++;
             }
+
+            public override void PreEmpty()
+            {
+                Get<NLong>("long").value = -7;
+            }
         }
 
         [Fact]
@@ -32,7 +37,6 @@ namespace TorlaNex.Utilities.Tests
             var sent = new Configuration();
             sent.Get<NByte>("byte").value = 200;
             sent.Set("float", new NFloat(2.5f));
-            sent.Get<NLong>("long").value = -7;
             sent.Get<NGuid>("guid").value = guid;
             Assert.Equal(29, sent.byteSize);
             var bytes = new ByteArr(new byte[sent.byteSize]);
