@@ -117,7 +117,8 @@ namespace TorlaNex.Utilities
 
         public bool Contains(KeyValuePair<T1, T2> item)
         {
-            return true;
+            var value = storageValues[GetKey(item.Key)];
+            return valueComparer != null ? valueComparer(value, item.Value) : EqualityComparer<T2>.Default.Equals(value, item.Value);
         }
 
         public void CopyTo(KeyValuePair<T1, T2>[] array, int arrayIndex)
@@ -130,6 +131,7 @@ namespace TorlaNex.Utilities
 
         public bool Remove(KeyValuePair<T1, T2> item)
         {
+            if (!Contains(item)) return false;
             storageValues[GetKey(item.Key)] = default(T2);
             return true;
         }
@@ -162,12 +164,12 @@ namespace TorlaNex.Utilities
                 {
                     if (keyComparer(storageKeys[i], key))
                     {
-                        return keyValues[i];
+                        return i;
                     }
                 }
             }
 
-            return Convert.ToInt32(key);
+            return Array.IndexOf(keyValues, Convert.ToInt32(key));
         }
 
         T1 Cast(object value)

@@ -84,7 +84,7 @@ using System.Linq;
                 {
                     if(buffer.Length == bufferIndex)
                     {
-                        Array.Resize(ref buffer, buffer.Length * 2);
+                        Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                     }
                     buffer[bufferIndex] = value.Substring(charStart, i - charStart);
                     bufferIndex++;
@@ -94,7 +94,7 @@ using System.Linq;
             }
             if(buffer.Length == bufferIndex)
             {
-                Array.Resize(ref buffer, buffer.Length * 2);
+                Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
             }
             buffer[bufferIndex] = value.Substring(charStart, value.Length - charStart);
 
@@ -203,7 +203,7 @@ using System.Linq;
 
                     if(buffer.Length == bufferIndex)
                     {
-                        Array.Resize(ref buffer, buffer.Length * 2);
+                        Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                     }
 
                     buffer[bufferIndex] = value.Substring(charStart, i + separator.Length - charStart - separator.Length);
@@ -217,7 +217,7 @@ using System.Linq;
             }
             if (buffer.Length == bufferIndex)
             {
-                Array.Resize(ref buffer, buffer.Length * 2);
+                Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
             }
             buffer[bufferIndex] = value.Substring(charStart, value.Length - charStart);
             return bufferIndex + 1;
@@ -295,7 +295,7 @@ using System.Linq;
                 {
                     if (buffer.Length == bufferIndex)
                     {
-                        Array.Resize(ref buffer, buffer.Length * 2);
+                        Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                     }
 
                     buffer[bufferIndex] = value.Substring(charStart, i - charStart);
@@ -307,7 +307,7 @@ using System.Linq;
             }
             if (buffer.Length == bufferIndex)
             {
-                Array.Resize(ref buffer, buffer.Length * 2);
+                Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
             }
             buffer[bufferIndex] = value.Substring(charStart, value.Length - charStart);
             bufferIndex++;
@@ -373,7 +373,7 @@ using System.Linq;
                     {
                         if(buffer.Length == bufferIndex)
                         {
-                            Array.Resize(ref buffer, buffer.Length * 2);
+                            Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                         }
                         buffer[bufferIndex] = value.Substring(charStart, i - charStart);
                         bufferIndex++;
@@ -386,7 +386,7 @@ using System.Linq;
             {
                 if (buffer.Length == bufferIndex)
                 {
-                    Array.Resize(ref buffer, buffer.Length * 2);
+                    Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                 }
                 buffer[bufferIndex] = value.Substring(charStart, value.Length - charStart);
                 bufferIndex++;
@@ -508,7 +508,7 @@ using System.Linq;
                     {
                         if (buffer.Length == bufferIndex)
                         {
-                            Array.Resize(ref buffer, buffer.Length * 2);
+                            Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                         }
 
                         buffer[bufferIndex] = value.Substring(charStart, i + separator.Length - charStart - separator.Length);
@@ -525,7 +525,7 @@ using System.Linq;
             {
                 if (buffer.Length == bufferIndex)
                 {
-                    Array.Resize(ref buffer, buffer.Length * 2);
+                    Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                 }
                 buffer[bufferIndex] = value.Substring(charStart, value.Length - charStart);
                 bufferIndex++;
@@ -614,7 +614,7 @@ using System.Linq;
                     {
                         if (buffer.Length == bufferIndex)
                         {
-                            Array.Resize(ref buffer, buffer.Length * 2);
+                            Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                         }
                         buffer[bufferIndex] = value.Substring(charStart, i - charStart);
                         bufferIndex++;
@@ -628,7 +628,7 @@ using System.Linq;
             {
                 if (buffer.Length == bufferIndex)
                 {
-                    Array.Resize(ref buffer, buffer.Length * 2);
+                    Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                 }
                 buffer[bufferIndex] = value.Substring(charStart, value.Length - charStart);
                 bufferIndex++;

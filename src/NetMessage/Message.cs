@@ -79,7 +79,7 @@ namespace TorlaNex.Utilities.NetMessage {
         /// CUstom configuration to disassociate from pool
         /// </summary>
         public override void OnPushedToPool() {
-            ObjectPool<T>.Return(Content);
+            Content = null;
             Session = Guid.Empty;
             Debug = false;
             Protocol = MessageProtocol.TCP;

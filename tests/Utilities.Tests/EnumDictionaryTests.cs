@@ -7,6 +7,7 @@ namespace TorlaNex.Utilities.Tests
     public class EnumDictionaryTests
     {
         enum Color { Red, Green, Blue }
+        enum Flag { A = 1, B = 2, C = 4 }
 
         [Fact]
         public void StoresReadsEnumeratesAndRemovesByKey()
@@ -40,6 +41,19 @@ namespace TorlaNex.Utilities.Tests
 
             dictionary[Color.Green] = -1;
             Assert.False(dictionary.ContainsKey(Color.Blue));
+        }
+
+        [Fact]
+        public void KeysThatAreNotIndicesGetTheirOwnSlot()
+        {
+            var dictionary = new EnumDictionary<Flag, string>();
+            dictionary[Flag.C] = "c";
+            Assert.Equal(new[] { Flag.C }, dictionary.Select(pair => pair.Key));
+
+            var compared = new EnumDictionary<Flag, string>((slot, key) => slot == key);
+            compared[Flag.B] = "b";
+            Assert.Equal("b", compared[Flag.B]);
+            Assert.Null(compared[Flag.C]);
         }
     }
 }

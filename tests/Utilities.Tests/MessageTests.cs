@@ -62,6 +62,11 @@ namespace TorlaNex.Utilities.Tests
             Assert.Same(content, again.Content);
             Assert.Equal(Guid.Empty, again.Session);
             Assert.Equal(14, again.Type);
+
+            again.Dispose();
+            var taken = ObjectPool<NFloat>.Get(false);
+            MessageHandle.Create<NFloat>(15);
+            Assert.Null(ObjectPool<NFloat>.Get(false));
         }
 
         [Fact]
