@@ -97,8 +97,7 @@ namespace TorlaNex.Utilities
 
         public bool ContainsKey(T1 key)
         {
-            var value = storageValues[GetKey(key)];
-            return valueComparer != null ? !valueComparer(value, default(T2)) : !EqualityComparer<T2>.Default.Equals(value, default(T2));
+            return !ValuesEqual(storageValues[GetKey(key)], default(T2));
         }
 
 
@@ -117,8 +116,7 @@ namespace TorlaNex.Utilities
 
         public bool Contains(KeyValuePair<T1, T2> item)
         {
-            var value = storageValues[GetKey(item.Key)];
-            return valueComparer != null ? valueComparer(value, item.Value) : EqualityComparer<T2>.Default.Equals(value, item.Value);
+            return ValuesEqual(storageValues[GetKey(item.Key)], item.Value);
         }
 
         public void CopyTo(KeyValuePair<T1, T2>[] array, int arrayIndex)
@@ -170,6 +168,11 @@ namespace TorlaNex.Utilities
             }
 
             return Array.IndexOf(keyValues, Convert.ToInt32(key));
+        }
+
+        bool ValuesEqual(T2 value, T2 other)
+        {
+            return valueComparer != null ? valueComparer(value, other) : EqualityComparer<T2>.Default.Equals(value, other);
         }
 
         T1 Cast(object value)
