@@ -7,7 +7,7 @@ namespace TorlaNex.Utilities.NetMessage {
     /// Defines a transportable message across a network
     /// </summary>
     /// <typeparam name="T">An injected data type value that is being sent along side the base variables</typeparam>
-    public class Message<T> : TypeConfiguration, IMessage, IMessageID where T : class, IByteReference, IPooledObject { //CATEGORY::NetMessage
+    public class Message<T> : TypeConfiguration, IMessage, IMessageID where T : class, IByteReference, IPooledObject {
         private bool isDisposed = false; //Using flag
 
         /// <summary>

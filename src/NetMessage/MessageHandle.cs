@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace TorlaNex.Utilities.NetMessage { //Category:NetMessageHandle
+namespace TorlaNex.Utilities.NetMessage {
     /// <summary>
     /// Defines the static aspects of a message to manage retrieval and creation from the pool
     /// </summary>

@@ -1,6 +1,6 @@
 using System;
 
-namespace TorlaNex.Utilities.NetMessage { //Category:NetMessage
+namespace TorlaNex.Utilities.NetMessage {
     
     public class MessageHandleType<T> : IMessageHandle where T : class,IByteReference,IPooledObject { //HANDLE for incoming data of special types.
         private Action<Message<T>> Callback;
