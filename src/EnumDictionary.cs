@@ -25,7 +25,7 @@ namespace TorlaNex.Utilities
 
             for (int i = 0; i < enumValues.Length; i++)
             {
-                storageKeys[i] = Cast(enumValues[i]);
+                storageKeys[i] = enumValues[i];
 
                 keyValues[i] = Convert.ToInt32(enumValues[i]);
             }
@@ -136,9 +136,8 @@ namespace TorlaNex.Utilities
 
         public IEnumerator<KeyValuePair<T1, T2>> GetEnumerator()
         {
-            var enumerator = new KeyValuePair<Enum, T2>[storageValues.Length];
             var keys = Keys.ToArray();
-            for (int i = 0; i < enumerator.Length; i++)
+            for (int i = 0; i < keys.Length; i++)
             {
                 if (!ContainsKey(keys[i]))
                 {
@@ -173,16 +172,6 @@ namespace TorlaNex.Utilities
         bool ValuesEqual(T2 value, T2 other)
         {
             return valueComparer != null ? valueComparer(value, other) : EqualityComparer<T2>.Default.Equals(value, other);
-        }
-
-        T1 Cast(object value)
-        {
-            return (T1)value;
-        }
-
-        Enum CastToEnum(object value)
-        {
-            return (Enum)value;
         }
     }
 }
