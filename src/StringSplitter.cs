@@ -144,7 +144,7 @@ using System.Linq;
 
                 if (found)
                 {
-                    buffer[bufferIndex] = value.Substring(charStart, i + separator.Length - charStart - separator.Length);
+                    buffer[bufferIndex] = value.Substring(charStart, i - charStart);
 
                     bufferIndex++;
 
@@ -206,7 +206,7 @@ using System.Linq;
                         Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                     }
 
-                    buffer[bufferIndex] = value.Substring(charStart, i + separator.Length - charStart - separator.Length);
+                    buffer[bufferIndex] = value.Substring(charStart, i - charStart);
 
                     bufferIndex++;
 
@@ -439,9 +439,9 @@ using System.Linq;
 
                 if (found)
                 {
-                    if (options == StringSplitOptions.None || i + separator.Length - charStart - separator.Length > 0)
+                    if (options == StringSplitOptions.None || i - charStart > 0)
                     {
-                        buffer[bufferIndex] = value.Substring(charStart, i + separator.Length - charStart - separator.Length);
+                        buffer[bufferIndex] = value.Substring(charStart, i - charStart);
 
                         bufferIndex++;
                     }
@@ -504,14 +504,14 @@ using System.Linq;
 
                 if (found)
                 {
-                    if (options == StringSplitOptions.None || i + separator.Length - charStart - separator.Length > 0)
+                    if (options == StringSplitOptions.None || i - charStart > 0)
                     {
                         if (buffer.Length == bufferIndex)
                         {
                             Array.Resize(ref buffer, Math.Max(1, buffer.Length * 2));
                         }
 
-                        buffer[bufferIndex] = value.Substring(charStart, i + separator.Length - charStart - separator.Length);
+                        buffer[bufferIndex] = value.Substring(charStart, i - charStart);
 
                         bufferIndex++;
                     }
