@@ -66,7 +66,7 @@ namespace TorlaNex.Utilities.NetMessage {
         /// <summary>
         /// Fills the data as specified
         /// </summary>
-        /// <param name="objected">Object</param>
-        public void FillData(T objected) { _v = objected; }
+        /// <param name="value">Value to hold</param>
+        public void FillData(T value) { _v = value; }
     }
 }
