@@ -25,7 +25,7 @@ using System.Collections.Generic;
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
-        public bool ContainsKey(T key)
+        public new bool ContainsKey(T key)
         {
            return base.ContainsKey(key);
         }
