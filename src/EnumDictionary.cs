@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace TorlaNex.Utilities
 {
@@ -136,15 +135,14 @@ namespace TorlaNex.Utilities
 
         public IEnumerator<KeyValuePair<T1, T2>> GetEnumerator()
         {
-            var keys = Keys.ToArray();
-            for (int i = 0; i < keys.Length; i++)
+            for (int i = 0; i < storageKeys.Length; i++)
             {
-                if (!ContainsKey(keys[i]))
+                if (!ContainsKey(storageKeys[i]))
                 {
                     continue;
                 }
 
-                yield return new KeyValuePair<T1, T2>(keys[i], storageValues[i]);
+                yield return new KeyValuePair<T1, T2>(storageKeys[i], storageValues[i]);
             }
         }
 
